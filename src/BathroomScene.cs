@@ -115,8 +115,8 @@ public class BathroomScene : MonoBehaviour {
 			onTouchEnded ();
 		}
 
-		// GetKey fires on every frame the key is held, not just once.
-		if (Input.GetKey (KeyCode.Escape)) {
+		// GetKeyDown fires only in the frame the key goes down, not on every held frame.
+		if (Input.GetKeyDown (KeyCode.Escape)) {
 			SceneManager.LoadScene ("MainScene");
 		}
     }
@@ -249,6 +249,8 @@ public class BathroomScene : MonoBehaviour {
 					isDrag = true;
 					stop = true;
 
+					// Ends a running slide-in, so it moves neither the tool nor its return spot.
+					selectedItem.transform.DOKill (true);
 					savedPosition = selectedItem.transform.position;
 
 					GameObject.Find ("VacuumCleaner").GetComponent<AudioSource> ().Play ();
@@ -262,6 +264,7 @@ public class BathroomScene : MonoBehaviour {
 					isDrag = true;
 					stop = true;	
 
+					selectedItem.transform.DOKill (true);
 					savedPosition = selectedItem.transform.position;
 
 					// Tilts the brush into its working angle while it is held. onTouchEnded sets
@@ -278,6 +281,7 @@ public class BathroomScene : MonoBehaviour {
 					isDrag = true;
 					stop = true;	
 
+					selectedItem.transform.DOKill (true);
 					savedPosition = selectedItem.transform.position;
 
 					selectedItem.transform.rotation = Quaternion.Euler(selectedItem.transform.rotation.eulerAngles.x, selectedItem.transform.rotation.eulerAngles.y, -121.826f);
@@ -505,6 +509,7 @@ public class BathroomScene : MonoBehaviour {
 
 						if (item. GetComponent <SpriteRenderer> ().color.a <= 0) {
 							arrayOfDirtOnLand.Remove (item);
+							i--;
 
 							// Once the last mud piece is gone, dragging stops, but stop stays true
 							// until the vacuum has left the screen. That keeps the brush from
@@ -545,6 +550,7 @@ public class BathroomScene : MonoBehaviour {
 
 						if (item. GetComponent <SpriteRenderer> ().color.a <= 0) {
 							arrayOfDirt.Remove (item);
+							i--;
 
 							// The dust sparkle appears at the removed piece's local position,
 							// while the web sparkle further down appears at the pointer.
@@ -584,6 +590,7 @@ public class BathroomScene : MonoBehaviour {
 
 						if (item. GetComponent <SpriteRenderer>().color.a <= 0) {
 							arrayOfWeb.Remove (item);
+							i--;
 							GameObject.Find("Gud").transform.localPosition = location;
 							GameObject.Find ("Gud").GetComponent<ParticleSystem> ().Play ();
 							GameObject.Find ("sparkle").GetComponent<AudioSource> ().Play ();

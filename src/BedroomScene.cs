@@ -101,9 +101,8 @@ public class BedroomScene : MonoBehaviour
             isMouseDown = false;
             onTouchEnded();
         }
-        // GetKey is true on every frame the key is held, so the load can be requested more than
-        // once.
-        if(Input.GetKey(KeyCode.Escape))
+        // GetKeyDown is true only in the frame the key goes down, so the load is requested once.
+        if(Input.GetKeyDown(KeyCode.Escape))
         {
             SceneManager.LoadScene("MainScene");
         }
@@ -284,6 +283,8 @@ public class BedroomScene : MonoBehaviour
                     selectedItem = GameObject.Find("wacum");
                     isDrag = true;
                     stop = true;
+                    // Ends a running slide-in, so it moves neither the tool nor its return spot.
+                    selectedItem.transform.DOKill(true);
                     savedPosition = selectedItem.transform.position;
                     GameObject.Find("itemClick").GetComponent<AudioSource>().Play();
                     GameObject.Find("VacuumCleaner").GetComponent<AudioSource>().Play();
@@ -297,6 +298,7 @@ public class BedroomScene : MonoBehaviour
                     selectedItem = GameObject.Find("brush");
                     isDrag = true;
                     stop = true;
+                    selectedItem.transform.DOKill(true);
                     savedPosition = selectedItem.transform.position;
                     // The brush is tilted while it is held. onTouchEnded sets it back to 0 if it
                     // is let go early.
@@ -587,6 +589,7 @@ public class BedroomScene : MonoBehaviour
                         if (item.GetComponent<SpriteRenderer>().color.a <= 0)
                         {
                             arrayOfDirtOnLand.Remove(item);
+                            i--;
                             // When the last mud patch is gone, the drag ends without a snap-back.
                             // The vacuum slides off, then the brush slides in and the webs start
                             // pulsing.
@@ -633,6 +636,7 @@ public class BedroomScene : MonoBehaviour
                         if (item.GetComponent<SpriteRenderer>().color.a <= 0)
                         {
                             arrayOfWeb.Remove(item);
+                            i--;
                             if (arrayOfWeb.Count == 0)
                             {
                                 isDrag = false;

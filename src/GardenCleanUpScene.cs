@@ -72,7 +72,7 @@ public class GardenCleanUpScene : MonoBehaviour {
 		}
 
 
-        if (Input.GetKey (KeyCode.Escape))
+        if (Input.GetKeyDown (KeyCode.Escape))
         {
             SceneManager.LoadScene("MainScene", LoadSceneMode.Single);
         }
@@ -125,6 +125,8 @@ public class GardenCleanUpScene : MonoBehaviour {
 					selectedItem = GameObject.Find ("wacum");
 					isDrag = true;
 					stop = true;
+					// Ends a running slide-in, so it moves neither the tool nor its return spot.
+					selectedItem.transform.DOKill (true);
 					savedPosition = selectedItem.transform.position;
 
 					GameObject.Find ("VacuumCleaner").GetComponent<AudioSource>().Play();
@@ -257,9 +259,10 @@ public class GardenCleanUpScene : MonoBehaviour {
 						mudDirt.GetComponent<SpriteRenderer>().color = new Color(mudDirt.GetComponent<SpriteRenderer>().color.r, mudDirt.GetComponent<SpriteRenderer>().color.g, mudDirt.GetComponent<SpriteRenderer>().color.b, mudDirt.GetComponent<SpriteRenderer>().color.a - 0.01f);
 
 						if(mudDirt.GetComponent<SpriteRenderer> ().color.a <= 0 ){
-							// Removing inside the forward loop skips the next element for this
-							// frame only; it is checked again next frame.
+							// i steps back with the removal, so the next element is still checked
+							// this frame.
 							arrayOfDirtOnLand.Remove (mudDirt);
+							i--;
 
 							if (arrayOfDirtOnLand.Count == 0) {
 

@@ -78,8 +78,8 @@ public class KitchenScene : MonoBehaviour {
 			onTouchEnded();
 		}
 
-		// GetKey is true on every frame the key is held, not just the first.
-		if (Input.GetKey (KeyCode.Escape)) {
+		// GetKeyDown is true only in the first frame the key is held.
+		if (Input.GetKeyDown (KeyCode.Escape)) {
 			SceneManager.LoadScene ("MainScene");	
 		}
 	}
@@ -222,6 +222,8 @@ public class KitchenScene : MonoBehaviour {
 					selectedItem = GameObject.Find ("wacum");
 					isDrag = true;
 					stop = true;
+					// Ends a running slide-in, so it moves neither the tool nor its return spot.
+					selectedItem.transform.DOKill (true);
 					savedPosition = selectedItem.transform.position;
 					GameObject.Find ("VacuumCleaner").GetComponent<AudioSource> ().Play ();
 					GameObject.Find ("itemClick").GetComponent<AudioSource> ().Play ();
@@ -580,6 +582,7 @@ public class KitchenScene : MonoBehaviour {
 							// A patch is removed from the list only once it is fully transparent.
 							// Its GameObject is left in the scene.
 							arrayOfDirtOnLand.Remove(dirt);
+							i--;
 
 							if (arrayOfDirtOnLand.Count == 0) {
 

@@ -95,9 +95,8 @@ public class SelectionScene : MonoBehaviour {
 
 		}
 
-		// GetKey fires on every frame the key is held, so the load can be requested more than
-		// once.
-		if (Input.GetKey(KeyCode.Escape)) {
+		// GetKeyDown is true only in the frame the key goes down, so the load is requested once.
+		if (Input.GetKeyDown(KeyCode.Escape)) {
 			SceneManager.LoadScene ("MainScene");
 		}
 

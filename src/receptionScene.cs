@@ -116,9 +116,8 @@ public class ReceptionScene : MonoBehaviour
             isMouseDown = false;
             onTouchEnded();
         }
-        // GetKey is true on every frame the key is held, so this can request the load more than
-        // once.
-        if (Input.GetKey(KeyCode.Escape))
+        // GetKeyDown is true only in the frame the key goes down, so the load is requested once.
+        if (Input.GetKeyDown(KeyCode.Escape))
         {
             SceneManager.LoadScene("MainScene");
         }
@@ -283,6 +282,8 @@ public class ReceptionScene : MonoBehaviour
                     selectedItem = GameObject.Find("wacum");
                     isDrag = true;
                     stop = true;
+                    // Ends a running slide-in, so it moves neither the tool nor its return spot.
+                    selectedItem.transform.DOKill(true);
                     savedPosition = selectedItem.transform.position;
                     GameObject.Find("itemClick").GetComponent<AudioSource>().Play();
                     GameObject.Find("VacuumCleaner").GetComponent<AudioSource>().Play();
@@ -298,6 +299,7 @@ public class ReceptionScene : MonoBehaviour
                     selectedItem = GameObject.Find("brush");
                     isDrag = true;
                     stop = true;
+                    selectedItem.transform.DOKill(true);
                     savedPosition = selectedItem.transform.position;
                     // The brush is tilted while held. onTouchEnded resets it to 0 if it is dropped
                     // early.
@@ -536,6 +538,7 @@ public class ReceptionScene : MonoBehaviour
                         if (dirtOnLand.GetComponent<SpriteRenderer>().color.a <= 0)
                         {
                             arrayOfDirtOnLand.Remove(dirtOnLand);
+                            i--;
                             // Clearing the last patch ends phase 3: the vacuum leaves, and its
                             // callback slides the brush in and starts the webs pulsing.
                             if (arrayOfDirtOnLand.Count == 0)
@@ -576,6 +579,7 @@ public class ReceptionScene : MonoBehaviour
                         if (web.GetComponent<SpriteRenderer>().color.a <= 0)
                         {
                             arrayOfWeb.Remove(web);
+                            i--;
                             // Clearing the last web ends the level. The next button appears only
                             // after the brush has slid off.
                             if (arrayOfWeb.Count == 0)

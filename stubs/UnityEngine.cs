@@ -190,15 +190,16 @@ namespace UnityEngine
 	{
 		public static Vector3 mousePosition;
 		static bool held, heldLastFrame;
-		static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
+		static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>(), keysLastFrame = new HashSet<KeyCode>();
 
 		public static void SetMouseButton(bool down) { held = down; }
 		public static void SetKey(KeyCode key, bool down) { if (down) keys.Add(key); else keys.Remove(key); }
 		public static bool GetMouseButtonDown(int button) => button == 0 && held && !heldLastFrame;
 		public static bool GetMouseButtonUp(int button) => button == 0 && !held && heldLastFrame;
 		public static bool GetKey(KeyCode key) => keys.Contains(key);
-		internal static void EndFrame() { heldLastFrame = held; }
-		internal static void Reset() { held = heldLastFrame = false; keys.Clear(); mousePosition = default; }
+		public static bool GetKeyDown(KeyCode key) => keys.Contains(key) && !keysLastFrame.Contains(key);
+		internal static void EndFrame() { heldLastFrame = held; keysLastFrame.Clear(); keysLastFrame.UnionWith(keys); }
+		internal static void Reset() { held = heldLastFrame = false; keys.Clear(); keysLastFrame.Clear(); mousePosition = default; }
 	}
 
 	public static class Application
