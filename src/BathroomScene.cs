@@ -123,7 +123,7 @@ public class BathroomScene : MonoBehaviour {
 
 	/// <summary>
 	/// Only raises the unlocked level, and never lowers it. A player replaying this scene after
-	/// reaching level 7 keeps level 7.
+	/// reaching a higher level keeps it.
 	/// </summary>
 	void goToNextScene () {
 		if (SelectionScene.level < 5) {
@@ -240,11 +240,9 @@ public class BathroomScene : MonoBehaviour {
 					}
 				}
 			} else if (showerDone && arrayOfDirtOnLand.Count != 0) {
-				GameObject item = GameObject.Find ("wacum");
-
 				// The tools are hit-tested by sprite bounds, while placing items use their
 				// BoxCollider2D.
-				if (item. GetComponent <SpriteRenderer>().bounds.Contains(location)) {
+				if (GameObject.Find ("wacum").GetComponent<SpriteRenderer> ().bounds.Contains (location)) {
 					selectedItem = GameObject.Find ("wacum");
 					isDrag = true;
 					stop = true;
@@ -257,9 +255,7 @@ public class BathroomScene : MonoBehaviour {
 					GameObject.Find ("itemClick").GetComponent<AudioSource> ().Play ();
 				}
 			} else if (arrayOfDirtOnLand.Count == 0 && arrayOfDirt.Count != 0) {
-				GameObject item = GameObject.Find ("brushForDust");
-
-				if (item. GetComponent <SpriteRenderer>().bounds.Contains(location)) {
+				if (GameObject.Find ("brushForDust").GetComponent<SpriteRenderer> ().bounds.Contains (location)) {
 					selectedItem = GameObject.Find ("brushForDust");
 					isDrag = true;
 					stop = true;	
@@ -274,9 +270,7 @@ public class BathroomScene : MonoBehaviour {
 					GameObject.Find ("itemClick").GetComponent<AudioSource> ().Play ();
 				}
 			} else if (arrayOfDirt.Count == 0 && arrayOfWeb.Count != 0) {
-				GameObject item = GameObject.Find ("brush");
-
-				if (item. GetComponent <SpriteRenderer>().bounds.Contains(location)) {
+				if (GameObject.Find ("brush").GetComponent<SpriteRenderer> ().bounds.Contains (location)) {
 					selectedItem = GameObject.Find ("brush");
 					isDrag = true;
 					stop = true;	

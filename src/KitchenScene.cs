@@ -113,8 +113,7 @@ public class KitchenScene : MonoBehaviour {
 
 					// There is no break, so if colliders overlap, the last matching item in the
 					// list is picked.
-					Bounds b = item.GetComponent<BoxCollider2D> ().bounds;
-					if (b.Contains (location)) {
+					if (item.GetComponent<BoxCollider2D> ().bounds.Contains (location)) {
 						selectedItem = item;
 						isDrag = true;
 						stop = true;
@@ -128,8 +127,7 @@ public class KitchenScene : MonoBehaviour {
 				for (int i = 0; i < arrayOfPlacingItems.Count; i++) {
 					GameObject item = arrayOfPlacingItems [i];
 
-					Bounds b = item.GetComponent<BoxCollider2D> ().bounds;
-					if (b.Contains (location)) {
+					if (item.GetComponent<BoxCollider2D> ().bounds.Contains (location)) {
 						selectedItem = item;
 						isDrag = true;
 						stop = true;
@@ -217,8 +215,7 @@ public class KitchenScene : MonoBehaviour {
 			} else if (arrayOfPlacingItems.Count == 0 && arrayOfDirtOnLand.Count != 0) {
 				// The vacuum is picked by its sprite bounds, but cleaning below uses its
 				// BoxCollider2D bounds.
-				Bounds b = GameObject.Find ("wacum").GetComponent<SpriteRenderer> ().bounds;
-				if (b.Contains (location)) {
+				if (GameObject.Find ("wacum").GetComponent<SpriteRenderer> ().bounds.Contains (location)) {
 					selectedItem = GameObject.Find ("wacum");
 					isDrag = true;
 					stop = true;
@@ -324,9 +321,7 @@ public class KitchenScene : MonoBehaviour {
 				if(selectedItem.name == "PI1")
 				{
 
-					Bounds b = selectedItem.GetComponent<SpriteRenderer> ().bounds;
-
-					if(b.Contains (GameObject.Find("PIC1").GetComponent<BoxCollider2D>().transform.localPosition)) {
+					if(selectedItem.GetComponent<SpriteRenderer> ().bounds.Contains (GameObject.Find("PIC1").GetComponent<BoxCollider2D>().transform.localPosition)) {
 
 					
 						isDrag = false;
@@ -354,9 +349,7 @@ public class KitchenScene : MonoBehaviour {
 				else if(selectedItem.name == "PI2")
 				{
 
-					Bounds b = selectedItem.GetComponent<SpriteRenderer> ().bounds;
-
-					if(b.Contains (GameObject.Find("PIC2").GetComponent<BoxCollider2D>().transform.localPosition)) {
+					if(selectedItem.GetComponent<SpriteRenderer> ().bounds.Contains (GameObject.Find("PIC2").GetComponent<BoxCollider2D>().transform.localPosition)) {
 
 
 						isDrag = false;
@@ -380,9 +373,7 @@ public class KitchenScene : MonoBehaviour {
 				else if(selectedItem.name == "PI3")
 				{
 
-					Bounds b = selectedItem.GetComponent<SpriteRenderer> ().bounds;
-
-					if(b.Contains (GameObject.Find("PIC3").GetComponent<BoxCollider2D>().transform.localPosition)) {
+					if(selectedItem.GetComponent<SpriteRenderer> ().bounds.Contains (GameObject.Find("PIC3").GetComponent<BoxCollider2D>().transform.localPosition)) {
 
 
 						isDrag = false;
@@ -406,9 +397,7 @@ public class KitchenScene : MonoBehaviour {
 				else if(selectedItem.name == "PI4")
 				{
 
-					Bounds b = selectedItem.GetComponent<SpriteRenderer> ().bounds;
-
-					if(b.Contains (GameObject.Find("PIC4").GetComponent<BoxCollider2D>().transform.localPosition)) {
+					if(selectedItem.GetComponent<SpriteRenderer> ().bounds.Contains (GameObject.Find("PIC4").GetComponent<BoxCollider2D>().transform.localPosition)) {
 
 
 						isDrag = false;
@@ -432,9 +421,7 @@ public class KitchenScene : MonoBehaviour {
 				else if(selectedItem.name == "PI5")
 				{
 
-					Bounds b = selectedItem.GetComponent<SpriteRenderer> ().bounds;
-
-					if(b.Contains (GameObject.Find("PIC5").GetComponent<BoxCollider2D>().transform.localPosition)) {
+					if(selectedItem.GetComponent<SpriteRenderer> ().bounds.Contains (GameObject.Find("PIC5").GetComponent<BoxCollider2D>().transform.localPosition)) {
 
 
 						isDrag = false;
@@ -458,9 +445,7 @@ public class KitchenScene : MonoBehaviour {
 				else if(selectedItem.name == "PI6")
 				{
 
-					Bounds b = selectedItem.GetComponent<SpriteRenderer> ().bounds;
-
-					if(b.Contains (GameObject.Find("PIC6").GetComponent<BoxCollider2D>().transform.localPosition)) {
+					if(selectedItem.GetComponent<SpriteRenderer> ().bounds.Contains (GameObject.Find("PIC6").GetComponent<BoxCollider2D>().transform.localPosition)) {
 
 
 						isDrag = false;
@@ -486,9 +471,7 @@ public class KitchenScene : MonoBehaviour {
 				else if(selectedItem.name == "PI7")
 				{
 
-					Bounds b = selectedItem.GetComponent<SpriteRenderer> ().bounds;
-
-					if(b.Contains (GameObject.Find("PIC7").GetComponent<BoxCollider2D>().transform.localPosition)) {
+					if(selectedItem.GetComponent<SpriteRenderer> ().bounds.Contains (GameObject.Find("PIC7").GetComponent<BoxCollider2D>().transform.localPosition)) {
 
 
 						isDrag = false;
@@ -511,9 +494,7 @@ public class KitchenScene : MonoBehaviour {
 				else if(selectedItem.name == "PI8")
 				{
 
-					Bounds b = selectedItem.GetComponent<SpriteRenderer> ().bounds;
-
-					if(b.Contains (GameObject.Find("PIC8").GetComponent<BoxCollider2D>().transform.localPosition)) {
+					if(selectedItem.GetComponent<SpriteRenderer> ().bounds.Contains (GameObject.Find("PIC8").GetComponent<BoxCollider2D>().transform.localPosition)) {
 
 
 						isDrag = false;
@@ -537,9 +518,7 @@ public class KitchenScene : MonoBehaviour {
 				else if(selectedItem.name == "PI9")
 				{
 
-					Bounds b = selectedItem.GetComponent<SpriteRenderer> ().bounds;
-
-					if(b.Contains (GameObject.Find("PIC9").GetComponent<BoxCollider2D>().transform.localPosition)) {
+					if(selectedItem.GetComponent<SpriteRenderer> ().bounds.Contains (GameObject.Find("PIC9").GetComponent<BoxCollider2D>().transform.localPosition)) {
 
 
 						isDrag = false;

@@ -183,34 +183,29 @@ public class SelectionScene : MonoBehaviour {
 		// Only the first tile whose bounds contain the point is handled, so overlapping tiles
 		// resolve in order from room 1 to room 5.
 		if(!stop){
-			Bounds newWin = win1.GetComponent<SpriteRenderer>().bounds;
-			if (newWin.Contains (location)) {
+			if (win1.GetComponent<SpriteRenderer>().bounds.Contains (location)) {
 				// The click sound plays on any hit, even when the room is still locked and the
 				// level method does nothing.
 				GameObject.Find ("ButtonClick").GetComponent<AudioSource>().Play ();
 				level1 ();	
 			} else {
-			Bounds newWin1 = win2.GetComponent<SpriteRenderer>().bounds;
-			if (newWin1.Contains (location)) {	
+			if (win2.GetComponent<SpriteRenderer>().bounds.Contains (location)) {	
 				GameObject.Find ("ButtonClick").GetComponent<AudioSource>().Play ();
 				level2 ();	
 			} else {
 
-			Bounds newWin3 = win3.GetComponent<SpriteRenderer>().bounds;
-			if (newWin3.Contains (location)) {
+			if (win3.GetComponent<SpriteRenderer>().bounds.Contains (location)) {
 				GameObject.Find ("ButtonClick").GetComponent<AudioSource>().Play ();
 				level3 ();	
 			} else {
-			Bounds newWin4 = win4.GetComponent<SpriteRenderer>().bounds;
-			if (newWin4.Contains (location)) {
+			if (win4.GetComponent<SpriteRenderer>().bounds.Contains (location)) {
 				GameObject.Find ("ButtonClick").GetComponent<AudioSource>().Play ();
 				level4 ();	
 			} else {
 
 
 
-		Bounds newWin5 = win5.GetComponent<SpriteRenderer>().bounds;
-				if (newWin5.Contains (location)) {
+				if (win5.GetComponent<SpriteRenderer>().bounds.Contains (location)) {
 						GameObject.Find ("ButtonClick").GetComponent<AudioSource>().Play ();
 						level5 ();	
 		}
